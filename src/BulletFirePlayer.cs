@@ -87,6 +87,7 @@ public class BulletFirePlayer : MonoBehaviour {
 				col.rigidbody.useGravity = false;
 				Vector3 resetVelocity = col.rigidbody.velocity;
 				resetVelocity.x = 0;
+				resetVelocity.y = 0;
 				col.rigidbody.velocity = resetVelocity;
 				PlayerPrefs.SetInt("CanReset",0);
 			}
