@@ -168,7 +168,6 @@ public class BulletFirePlayer : MonoBehaviour {
 				PlayerPrefs.SetInt("AvgScores",(int)((gamesplayed*avgscore + FinalScore)/(gamesplayed+1)));
 				// Kills come from the score at 20 points each, so 60 points count as 3 kills.
 				PlayerPrefs.SetInt("TotEneKilled",(TotalEnemiesKilled + PlayerPrefs.GetInt("FiredScores")/20));
-				// Only Play Again adds the run's distance to TotDis; Home leaves it unchanged.
 				PlayerPrefs.SetInt("TotDis",TotalDistance + PlayerPrefs.GetInt("PresentScore"));
 				PlayerPrefs.SetInt("DistanceTrav",PlayerPrefs.GetInt("PresentScore"));
 				Debug.Log("avg" + PlayerPrefs.GetInt("AvgScores"));
@@ -182,6 +181,7 @@ public class BulletFirePlayer : MonoBehaviour {
 				PlayerPrefs.SetInt("GamesNumber",gamesplayed+1);
 				PlayerPrefs.SetInt("AvgScores",(int)((gamesplayed*avgscore + FinalScore)/(gamesplayed+1)));
 				PlayerPrefs.SetInt("TotEneKilled",(TotalEnemiesKilled + PlayerPrefs.GetInt("FiredScores")/20));
+				PlayerPrefs.SetInt("TotDis",TotalDistance + PlayerPrefs.GetInt("PresentScore"));
 				PlayerPrefs.SetInt("ScoresSubmittting",1);
 				PlayerPrefs.SetInt("DistanceTrav",PlayerPrefs.GetInt("PresentScore"));
 				Application.LoadLevel(0);

@@ -262,12 +262,12 @@ public class GameTests : Scenes
 		Engine.Hit (Find ("Player"), Find ("Floor"));
 		Press ("homes");
 		Assert.Equal (2, Pref ("GamesNumber"));
-		Assert.Equal (distance, Pref ("TotDis"));
+		Assert.Equal (distance + Pref ("PresentScore"), Pref ("TotDis"));
 		Assert.NotNull (Find ("Main Camera"));
 	}
 
 	[Fact]
-	public void TheAverageAndKillsCountTheLastRunAndHomeKeepsTheDistance ()
+	public void TheAverageKillsAndDistanceCountTheLastRunOnHome ()
 	{
 		PlayerPrefs.SetInt ("GamesNumber", 4);
 		PlayerPrefs.SetInt ("AvgScores", 100);
@@ -282,7 +282,7 @@ public class GameTests : Scenes
 		Assert.Equal (110, Pref ("AvgScores"));
 		Assert.Equal (8, Pref ("TotEneKilled"));
 		Assert.Equal (5, Pref ("GamesNumber"));
-		Assert.Equal (1000, Pref ("TotDis"));
+		Assert.Equal (1090, Pref ("TotDis"));
 	}
 
 	[Fact]
