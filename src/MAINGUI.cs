@@ -69,9 +69,6 @@ public class MAINGUI : MonoBehaviour
 
 		public void OnGUI ()
 		{
-				// Eligible is always true, so comparing a flag with it is a plain truth test.
-				var Eligible = true;
-
 				// Font sizes follow screen width using integer division. A width of 800 gives 20
 				// for the stats and special labels and 26 for labelling.
 				statsGUI.fontSize = Screen.width / 40;
@@ -90,7 +87,7 @@ public class MAINGUI : MonoBehaviour
 						}
 
 						if (GUI.Button (new Rect (Screen.width / 2.86f, Screen.height / 2.77f, Screen.width / 3.50f, Screen.height / 6.31f), "", high)) {
-								if (HighscoreEligible == Eligible) {
+								if (HighscoreEligible) {
 										audio.PlayOneShot (ButtonSound);
 										Debug.Log ("high");
 										Social.ShowLeaderboardUI ();
@@ -101,7 +98,7 @@ public class MAINGUI : MonoBehaviour
 						}
 
 						if (GUI.Button (new Rect (Screen.width / 3.72f, Screen.height / 1.76f, Screen.width / 2.22f, Screen.height / 5.46f), "", achievements)) {	
-								if (AchieveEligible == Eligible) {
+								if (AchieveEligible) {
 										audio.PlayOneShot (ButtonSound);
 										Social.ShowAchievementsUI ();
 								} else {
@@ -135,7 +132,7 @@ public class MAINGUI : MonoBehaviour
 
 
 						if (GUI.Button (new Rect (Screen.width / 1.48f, Screen.height / 8.85f, Screen.width / 4.03f, Screen.height / 5.50f), "", stats)) {
-								if (StatsEligible == Eligible) {  // if-else for statistics unlock
+								if (StatsEligible) {  // if-else for statistics unlock
 										audio.PlayOneShot (ButtonSound);
 										StatsClicked = true;
 								} else {
@@ -147,7 +144,7 @@ public class MAINGUI : MonoBehaviour
 
 				// The back button takes the stats button's top-left corner, so it appears where
 				// the player just tapped.
-				if (StatsClicked == Eligible) {
+				if (StatsClicked) {
 						if (GUI.Button (new Rect (Screen.width / 1.48f, Screen.height / 8.85f, Screen.width / 8.04f, Screen.height / 11.45f), "", back)) {
 								audio.PlayOneShot (ButtonSound);
 								StatsClicked = false;
@@ -170,11 +167,11 @@ public class MAINGUI : MonoBehaviour
 
 				// Only one hint shows at a time, with the leaderboard hint taking priority. A hint
 				// stays up once its flag is set.
-				if (HighscoreLabel == Eligible) {
+				if (HighscoreLabel) {
 						GUI.Label (new Rect (0, Screen.height / 29.21f, Screen.width, Screen.height / 8), "Score more than 200 to unlock highscores", SpecialLabel);
-				} else if (AchieveLabel == Eligible) {
+				} else if (AchieveLabel) {
 						GUI.Label (new Rect (0, Screen.height / 29.21f, Screen.width, Screen.height / 8), "Score more than 300 to unlock achievements", SpecialLabel);
-				} else if (StatsLabel == Eligible) {
+				} else if (StatsLabel) {
 						GUI.Label (new Rect (0, Screen.height / 29.21f, Screen.width, Screen.height / 8), "Score more than 400 to unlock stats!", SpecialLabel);
 				}
 

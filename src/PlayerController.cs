@@ -237,12 +237,11 @@ public class PlayerController : MonoBehaviour
 
 	public void OnGUI()
 	{
-		var active = true;
 		TapText.fontSize = Screen.width / 20;
 		CreditText.fontSize = Screen.width / 30;
 		CreditOK.fontSize = Screen.width / 20;
 
-		if (StartButton == active) {
+		if (StartButton) {
 						// The start screen shows only while IsStarted is 0, which Start sets on
 						// every load.
 						if (PlayerPrefs.GetInt ("IsStarted") == 0) {
@@ -255,7 +254,7 @@ public class PlayerController : MonoBehaviour
 				
 				
 								if (GUI.Button (new Rect (Screen.width / 2.61f, Screen.height / 1.63f, Screen.width / 3.86f, Screen.height / 5.88f), "", Credits)) {
-										ShowCredits = active;
+										ShowCredits = true;
 					audio.PlayOneShot(ButtonSelect);
 								}
 
@@ -274,7 +273,7 @@ public class PlayerController : MonoBehaviour
 
 						// Once shown, the credits stay until the start button hides this whole
 						// block.
-						if (ShowCredits == active)
+						if (ShowCredits)
 								GUI.Label (new Rect (Screen.width / 1.37f, Screen.width / 6.67f, Screen.width / 3.85f, Screen.height / 2.06f), "-Designing & Coding-\n Zentetec.P\n -GUI Designing- \n Dalvevex Lanlania", CreditText);
 		}
 
