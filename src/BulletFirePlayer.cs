@@ -67,7 +67,7 @@ public class BulletFirePlayer : MonoBehaviour {
 			ownPosition.y = -180;
 			transform.position = ownPosition;
 			col.gameObject.GetComponent<Rigidbody>().useGravity = true;
-			Instantiate(flames, new Vector3(col.transform.position.x, col.transform.position.y, col.transform.position.z), Quaternion.identity);
+			Instantiate(flames, col.transform.position, Quaternion.identity);
 			// The robot is parked at y = -100 for five seconds, then put back only if CanReset is
 			// 1 by then.
 			Vector3 hitPosition = col.transform.position;
@@ -78,10 +78,6 @@ public class BulletFirePlayer : MonoBehaviour {
 			{
 				Vector3 resetPosition = col.transform.position;
 				resetPosition.y = tempy;
-				col.transform.position = resetPosition;
-				// Position is re-read between the two writes so the restored y is kept when x is
-				// set.
-				resetPosition = col.transform.position;
 				resetPosition.x = tempx;
 				col.transform.position = resetPosition;
 				col.rigidbody.useGravity = false;
@@ -98,7 +94,7 @@ public class BulletFirePlayer : MonoBehaviour {
 			ownPosition.y = -180;
 			transform.position = ownPosition;
 			GetComponent<AudioSource>().PlayOneShot(Blasted);
-			Instantiate(flames, new Vector3(col.transform.position.x, col.transform.position.y, col.transform.position.z), Quaternion.identity);
+			Instantiate(flames, col.transform.position, Quaternion.identity);
 			Destroy(col.gameObject);
 		}
 		else if (col.collider.name == "Covering" || col.collider.name == "Floor" || col.collider.name == "Cube" || col.collider.name == "Wooden" || col.collider.name == "Building" || col.collider.name == "Ball" || col.collider.name == "BulletEnemy(Clone)")
@@ -167,7 +163,7 @@ public class BulletFirePlayer : MonoBehaviour {
 				// (4*100+150)/5 = 110.
 				PlayerPrefs.SetInt("AvgScores",(int)((gamesplayed*avgscore + FinalScore)/(gamesplayed+1)));
 				// Kills come from the score at 20 points each, so 60 points count as 3 kills.
-				PlayerPrefs.SetInt("TotEneKilled",(TotalEnemiesKilled + PlayerPrefs.GetInt("FiredScores")/20));
+				PlayerPrefs.SetInt("TotEneKilled",TotalEnemiesKilled + PlayerPrefs.GetInt("FiredScores")/20);
 				PlayerPrefs.SetInt("TotDis",TotalDistance + PlayerPrefs.GetInt("PresentScore"));
 				PlayerPrefs.SetInt("DistanceTrav",PlayerPrefs.GetInt("PresentScore"));
 				Debug.Log("avg" + PlayerPrefs.GetInt("AvgScores"));
@@ -180,7 +176,7 @@ public class BulletFirePlayer : MonoBehaviour {
 				GetComponent<AudioSource>().PlayOneShot(ButtonSelect);
 				PlayerPrefs.SetInt("GamesNumber",gamesplayed+1);
 				PlayerPrefs.SetInt("AvgScores",(int)((gamesplayed*avgscore + FinalScore)/(gamesplayed+1)));
-				PlayerPrefs.SetInt("TotEneKilled",(TotalEnemiesKilled + PlayerPrefs.GetInt("FiredScores")/20));
+				PlayerPrefs.SetInt("TotEneKilled",TotalEnemiesKilled + PlayerPrefs.GetInt("FiredScores")/20);
 				PlayerPrefs.SetInt("TotDis",TotalDistance + PlayerPrefs.GetInt("PresentScore"));
 				PlayerPrefs.SetInt("ScoresSubmittting",1);
 				PlayerPrefs.SetInt("DistanceTrav",PlayerPrefs.GetInt("PresentScore"));

@@ -73,7 +73,7 @@ public class PlayerController : MonoBehaviour
 		Vector3 velocity = rigidbody.velocity;
 		velocity.x = 3;
 		rigidbody.velocity = velocity;
-		(animation ["Robo"]).speed = 2;
+		animation ["Robo"].speed = 2;
 
 		temp = Pre0;
 		// The start x is truncated to an int, and Score is the distance travelled from it.
@@ -207,7 +207,7 @@ public class PlayerController : MonoBehaviour
 				{
 			audio.PlayOneShot(Blasted);
 						// TNT also leaves flames at its own position and is removed.
-						Instantiate (Flames, new Vector3 (coll.transform.position.x, coll.transform.position.y, coll.transform.position.z), Quaternion.identity);
+						Instantiate (Flames, coll.transform.position, Quaternion.identity);
 						Destroy (coll.gameObject);
 			PlayerPrefs.SetInt ("HighScore", HighScore);
 						PlayerPrefs.SetInt ("GameOver", 1);
