@@ -121,7 +121,7 @@ public class PlayerController : MonoBehaviour
 				else if(Rndm == 1)
 				{
 						temp = (GameObject)Instantiate (Pre1, new Vector3 (temp.transform.position.x + 19.8f, -0.4328279f, -8.414795f), Quaternion.identity);
-				// Each prefab sets its own CanEnemyStart keys to 1 when it is spawned.
+				// Spawning a segment sets the CanEnemyStart keys of its robots to 1.
 				PlayerPrefs.SetInt("CanEnemyStart", 1);
 				PlayerPrefs.SetInt("CanEnemyStart1", 1);
 			}
